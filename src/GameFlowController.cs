@@ -1,0 +1,25 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GameFlowController : MonoBehaviour
+{
+
+	public virtual void Start () 
+	{
+		Debug.Log (PlayerPrefs.GetInt ("isUserRegistered"));
+
+		// A missing key reads as 0, so the first launch takes this branch and sets the flag to 1;
+		// both branches call the same method.
+		if (PlayerPrefs.GetInt ("isUserRegistered") == 0) {
+			(GetComponent (typeof(StartControls)) as StartControls).forNoWelocmeScreen();
+			PlayerPrefs.SetInt ("isUserRegistered",1);
+		} else {
+			(GetComponent (typeof(StartControls)) as StartControls).forNoWelocmeScreen ();
+		}
+	}
+
+	public virtual void Update ()
+	{
+
+    }
+}
