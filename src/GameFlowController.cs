@@ -8,10 +8,10 @@ public class GameFlowController : MonoBehaviour
 	{
 		Debug.Log (PlayerPrefs.GetInt ("isUserRegistered"));
 
-		// A missing key reads as 0, so the first launch takes this branch and sets the flag to 1;
-		// both branches call the same method.
+		// A missing key reads as 0, so the first launch takes this branch, opens the age check and
+		// sets the flag to 1; later launches show START.
 		if (PlayerPrefs.GetInt ("isUserRegistered") == 0) {
-			(GetComponent (typeof(StartControls)) as StartControls).forNoWelocmeScreen();
+			(GetComponent (typeof(StartControls)) as StartControls).forWelcomeScreen();
 			PlayerPrefs.SetInt ("isUserRegistered",1);
 		} else {
 			(GetComponent (typeof(StartControls)) as StartControls).forNoWelocmeScreen ();

@@ -59,7 +59,7 @@ public class StartControls : MonoBehaviour {
 	private bool pickedFavLst = false;	
 	
 	private GUIContent[] favLst;
-	public UnityScript.Lang.Array leaders;
+	public UnityScript.Lang.Array leaders = new UnityScript.Lang.Array();
 	public WWW www1;
 	
 	
@@ -591,6 +591,11 @@ public class StartControls : MonoBehaviour {
 				}
 				
 				
+			}
+			
+			if(GUI.Button(this.ResizeGUI(new Rect( 0, 260 , 800, 50)), "LEADERBOARD", this.blankButtonStyle)){
+				this.hideAll();
+				this.showLeaderBoard = true;
 			}
 				
 			if(GUI.Button(this.ResizeGUI(new Rect( 20, 535, 200, 60)),"",this.blankButtonStyle)){
