@@ -110,8 +110,8 @@ public static class Scenes
 		string[] pickUps = { "VSmallTomatoCollider", "VCapsicumCollider", "VWhiteOnionCollider", "VCheeseCollider", "VMelonCollider", "VCabbageCollider", "VOnionCollider", "VBigTomatoCollider" };
 		for (int i = 0; i < pickUps.Length; i++) Box(pickUps[i], new Vector3(0, 0, 10 + 3 * i), new Vector3(2, 2, 2), true);
 		Box("SandCastleCollider", new Vector3(0, 0, 45), new Vector3(2, 2, 2), true);
-		GameObject crab = Box("CrabController", new Vector3(15, 0, 60), new Vector3(3, 2, 3), true);
-		crab.transform.rotation = Quaternion.LookRotation(Vector3.left);
+		GameObject crab = Box("CrabController", new Vector3(3, 0, 75), new Vector3(3, 2, 3), true);
+		crab.transform.rotation = Quaternion.LookRotation(Vector3.back);
 		Add<CrabScript>(crab);
 		Box("FallCollider", new Vector3(0, 0, 80), new Vector3(6, 2, 4), true);
 		Obj("WayPoint", new Vector3(0, 0, 110), null, "WayPoint");

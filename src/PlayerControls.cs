@@ -169,9 +169,9 @@ public class PlayerControls : MonoBehaviour
 			
 			dist = Vector3.Distance(playerCharacter.transform.position,marker.transform.position);
 			
-			// At 3 units or more from the marker the character always moves with the tilt; closer
-			// in, it moves only if AngleDir reports the matching side.
-			if(dist >= 3)
+			// Within 3 units of the marker the character moves freely with the tilt; from 3 units
+			// out, it moves only back toward the marker, on the side that AngleDir reports.
+			if(dist < 3)
 				playerCharacter.transform.Translate(right*Mathf.Abs(tilt));
 			else
 			if(AngleDir(playerCharacter,marker) == "RIGHT")
@@ -183,7 +183,7 @@ public class PlayerControls : MonoBehaviour
 		    dist = Vector3.Distance(playerCharacter.transform.position,marker.transform.position);
 			
 			
-			if(dist >= 3)	
+			if(dist < 3)	
 				playerCharacter.transform.Translate(left*Mathf.Abs(tilt));
 			else
 			if(AngleDir(playerCharacter,marker) == "LEFT")
