@@ -49,10 +49,12 @@ public class StartMenuTests
 	}
 
 	[Fact]
-	public void ThirteenOrUnderGoesStraightToStart()
+	public void ThirteenOrUnderAndNoThanksGoStraightToStart()
 	{
 		Game.Play(null, "click 400 150", "click 400 555");
 		Assert.Contains("Button (250,540,300,50) START", Game.LastScreen());
 		Assert.Equal("13 or under", PlayerPrefs.GetString("UserAge"));
+		Game.Play(null, "click 400 250", "click 400 555", "click 640 555");
+		Assert.Contains("Button (250,540,300,50) START", Game.LastScreen());
 	}
 }

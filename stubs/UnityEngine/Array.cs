@@ -6,7 +6,6 @@ namespace UnityScript.Lang
 	public class Array : IEnumerable
 	{
 		readonly ArrayList items = new ArrayList();
-		public int length { get { return items.Count; } }
 		public void Push(object value) { items.Add(value); }
 		public void Clear() { items.Clear(); }
 		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
