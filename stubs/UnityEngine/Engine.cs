@@ -33,11 +33,9 @@ namespace UnityEngine
 		/// Empties the scene and starts the given level: a new run of the game.
 		public static void Start(int level)
 		{
-			foreach (GameObject g in objects) Kill(g);
-			objects.Clear(); routines.Clear(); touching.Clear(); started.Clear(); toDestroy.Clear();
+			started.Clear(); toDestroy.Clear();
 			quit = false; pendingLevel = -1;
 			Time.Reset(); Input.Reset();
-			Time.timeScale = 1;
 			Load(level);
 		}
 
@@ -96,6 +94,7 @@ namespace UnityEngine
 			toDestroy.Clear();
 			objects.RemoveAll(g => g.destroyed);
 			routines.RemoveAll(r => r.owner.destroyed);
+			PlayerPrefs.Flush();
 			if (pendingLevel >= 0) { int level = pendingLevel; pendingLevel = -1; Load(level); }
 		}
 
@@ -152,7 +151,7 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 
-		internal static void Reset() { time = timeSinceLevelLoad = realtimeSinceStartup = deltaTime = 0; frameCount = 0; }
+		internal static void Reset() { time = timeSinceLevelLoad = realtimeSinceStartup = deltaTime = 0; frameCount = 0; timeScale = 1; }
 
 		internal static void Advance()
 		{
@@ -192,13 +191,14 @@ namespace UnityEngine
 		public static float dpi = 200;
 	}
 
-	/// Kept in a file, so a second start sees the first one's values; its path is a setting.
+	/// Kept in a file, written at the end of a frame that changed them, so a second start sees the first
+	/// one's values; its path is a setting.
 	public static class PlayerPrefs
 	{
 		class Store { public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>(); public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>(); }
 
 		static Store store;
-		static string loadedFrom;
+		static string loadedFrom, written;
 		public static string path = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "PlayerPrefs.json";
 
 		static Store Data
@@ -208,20 +208,25 @@ namespace UnityEngine
 				if (store == null || loadedFrom != path)
 				{
 					loadedFrom = path;
-					store = File.Exists(path) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(path)) : new Store();
+					written = File.Exists(path) ? File.ReadAllText(path) : null;
+					store = written != null ? JsonSerializer.Deserialize<Store>(written) : new Store();
 				}
 				return store;
 			}
 		}
 
-		static void Save() { File.WriteAllText(path, JsonSerializer.Serialize(Data)); }
+		internal static void Flush()
+		{
+			string text = JsonSerializer.Serialize(Data);
+			if (text != written) File.WriteAllText(path, written = text);
+		}
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { int v; return Data.ints.TryGetValue(key, out v) ? v : defaultValue; }
-		public static void SetInt(string key, int value) { Data.ints[key] = value; Save(); }
+		public static void SetInt(string key, int value) { Data.ints[key] = value; }
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { string v; return Data.strings.TryGetValue(key, out v) ? v : defaultValue; }
-		public static void SetString(string key, string value) { Data.strings[key] = value; Save(); }
+		public static void SetString(string key, string value) { Data.strings[key] = value; }
 
 		/// Every key and value, one a line: for the host's prefs command.
 		public static IEnumerable<string> Dump()

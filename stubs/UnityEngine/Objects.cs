@@ -30,7 +30,7 @@ namespace UnityEngine
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			IEnumerable<Object> all = type == typeof(GameObject) || type.IsAssignableFrom(typeof(GameObject))
+			IEnumerable<Object> all = type.IsAssignableFrom(typeof(GameObject))
 				? EngineLoop.objects : EngineLoop.objects.SelectMany(g => g.components).Where(type.IsInstanceOfType);
 			Object[] found = all.Where(o => !o.destroyed).ToArray();
 			Array result = Array.CreateInstance(type, found.Length);
