@@ -33,7 +33,7 @@ namespace UnityEngine
 		/// Empties the scene and starts the given level: a new run of the game.
 		public static void Start(int level)
 		{
-			started.Clear(); toDestroy.Clear();
+			toDestroy.Clear();
 			quit = false; pendingLevel = -1;
 			Time.Reset(); Input.Reset();
 			Load(level);
@@ -42,7 +42,7 @@ namespace UnityEngine
 		static void Load(int level)
 		{
 			foreach (GameObject g in objects) Kill(g);
-			objects.Clear(); routines.Clear(); touching.Clear();
+			objects.Clear(); routines.Clear(); touching.Clear(); started.Clear();
 			Application.loadedLevel = level;
 			Time.timeSinceLevelLoad = 0;
 			scenes[level]();
