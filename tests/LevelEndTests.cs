@@ -6,7 +6,6 @@ public class LevelEndTests
 	static readonly string[] Course = { RunTests.Level, "frames 400", "swipe up", "frames 220", "swipe left", "frames 200" };
 	const string Registered = "{\"ints\":{\"isUserRegistered\":1,\"UserId\":1,\"UserTotalScore\":5000}}";
 
-	static PlayerContollerMovements Movements() { return GameObject.Find("Player").GetComponent<PlayerContollerMovements>(); }
 	static int Points() { return GameObject.Find("Player").GetComponent<StatusBarControl>().gamePoint; }
 
 	[Fact]
@@ -23,16 +22,16 @@ public class LevelEndTests
 	{
 		string output = Game.Play(Game.Returning, RunTests.Level, "frames 420", "show SandCastleCollider", "screen");
 		Assert.Contains("SandCastleCollider: not found", output);
-		Assert.Equal(42, Movements().health);
+		Assert.Equal(42, RunTests.Movements().health);
 		Assert.False(GameObject.Find("CrabController").GetComponent<Collider>().isTrigger);
 		Assert.Contains("Texture (51,25,74.76,14)", output);
-		Assert.False(Movements().gameOver);
+		Assert.False(RunTests.Movements().gameOver);
 
 		Game.Play(Game.Returning, RunTests.Level, "frames 200");
-		Movements().health = 25;
+		RunTests.Movements().health = 25;
 		for (int i = 0; i < 100; i++) EngineLoop.Frame();
-		Assert.Equal(0, Movements().health);
-		Assert.True(Movements().gameOver);
+		Assert.Equal(0, RunTests.Movements().health);
+		Assert.True(RunTests.Movements().gameOver);
 	}
 
 	[Fact]
@@ -45,16 +44,16 @@ public class LevelEndTests
 			block.transform.position = new Vector3(0, 0, 5);
 			block.AddComponent<Collider>().isTrigger = true;
 			for (int i = 0; i < 30; i++) EngineLoop.Frame();
-			Assert.True(Movements().gameOver, obstacle[0]);
+			Assert.True(RunTests.Movements().gameOver, obstacle[0]);
 		}
 
 		string fence = Game.Play(Game.Returning, RunTests.Level, "frames 400", "swipe up", "frames 300");
-		Assert.True(Movements().gameOver);
+		Assert.True(RunTests.Movements().gameOver);
 		Assert.InRange(GameObject.Find("PlayerParent").transform.position.z, 115, 117);
 
 		string fall = Game.Play(Game.Returning, RunTests.Level, "frames 520", "show Quadevia", "frames 90");
 		Assert.Contains("Quadevia position (0.00, -", fall);
-		Assert.True(Movements().fallActive && Movements().gameOver);
+		Assert.True(RunTests.Movements().fallActive && RunTests.Movements().gameOver);
 		Assert.Contains("Quadevia: not found", Game.Replay(RunTests.Level, "frames 700", "show Quadevia"));
 	}
 
@@ -81,7 +80,7 @@ public class LevelEndTests
 	public void TheFirstWinOfCaliforniaUnlocksArizonaThenNextShowsSuccess()
 	{
 		string output = Game.Play(Game.Returning, Course[0], Course[1], Course[2], Course[3], Course[4], Course[5], "screen", "click 400 555");
-		Assert.True(Movements().levelWon);
+		Assert.True(RunTests.Movements().levelWon);
 		Assert.Equal(1, PlayerPrefs.GetInt("CaliforniaWon"));
 		Assert.Contains("Label (10,400,750,30) You have also unlocked a new level to play", output);
 		Assert.Contains("Texture (10,170,750,250)", output);
@@ -115,10 +114,10 @@ public class LevelEndTests
 			Application.LoadLevel(win.Item1);
 			EngineLoop.Frame();
 			EngineLoop.Frame();
-			Movements().proceedMessageToUser();
+			RunTests.Movements().proceedMessageToUser();
 			Assert.Equal(1, PlayerPrefs.GetInt(win.Item2));
-			Assert.Equal(win.Item4, Movements().showUnRegisteredSuccessFirstTime);
-			Assert.True(Movements().showUnRegisteredSuccess);
+			Assert.Equal(win.Item4, RunTests.Movements().showUnRegisteredSuccessFirstTime);
+			Assert.True(RunTests.Movements().showUnRegisteredSuccess);
 		}
 	}
 }

@@ -5,7 +5,7 @@ public class RunTests
 {
 	public const string Level = "click 400 560\nclick 400 560";
 
-	static PlayerContollerMovements Movements() { return GameObject.Find("Player").GetComponent<PlayerContollerMovements>(); }
+	public static PlayerContollerMovements Movements() { return GameObject.Find("Player").GetComponent<PlayerContollerMovements>(); }
 
 	[Fact]
 	public void RunningAddsPointsShownOnTheStatusBarAndEscapeGoesToTheLevelSelect()
