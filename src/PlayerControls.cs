@@ -37,9 +37,6 @@ public class PlayerControls : MonoBehaviour
 			player = GameObject.Find("PlayerParent");
 	
 		playerCharacter = GameObject.Find("Player");
-		
-		// Both swipes play the slide clip from here on, whatever was assigned to jumpSound.
-		jumpSound = slideSound;
 	}
 	
 	// Update is called once per frame
@@ -151,9 +148,9 @@ public class PlayerControls : MonoBehaviour
 		Vector3 right = Vector3.right;
 		Vector3 left = Vector3.left;
 		
-		// The accelerometer x is negated, so a positive tilt moves right and a negative tilt moves
-		// left.
-		float tilt = -1 * Input.acceleration.x;
+		// The accelerometer x is the tilt: a positive tilt (to the right) moves right and a negative
+		// tilt moves left.
+		float tilt = Input.acceleration.x;
 		
 		GameObject marker = GameObject.Find("Marker");
 		float  dist;

@@ -60,6 +60,7 @@ public class PopUpWarning : MonoBehaviour
 		if(transform.name == "TiltInstructionPlane")
 			GUI.Label (ResizeGUI(new Rect(0, 0, 800, 500)), "TILT TO AVOID WATER", textStyle);
 
+		arrowRect = ResizeGUI(new Rect(xPosition,yPosition, 150, 100));
 		if (isHroizontal) {
 			GUI.DrawTexture(arrowRect,GuiTexture);
 			Counter++;

@@ -683,6 +683,7 @@ public class StartControls : MonoBehaviour {
 			
 			
 			int a = 180;
+			Color styleColor = leaderStyle.normal.textColor;
 			foreach(string[] vals in leaders){
 				a = a + 20;
 				
@@ -707,6 +708,7 @@ public class StartControls : MonoBehaviour {
 					GUI.Label(ResizeGUI(new Rect(610,a,800,50)), vals[3], this.leaderStyle);
 				}
 			}
+			leaderStyle.normal.textColor = styleColor;
 		}
 	}
 	
@@ -1133,7 +1135,7 @@ public class StartControls : MonoBehaviour {
 					
 					string specificUrl = "user?brandid=1&email=" + WWW.EscapeURL(this.email) + "&firstname=" + WWW.EscapeURL(this.firstName) + "&lastname=" + WWW.EscapeURL(this.lastName) + "&age=" + WWW.EscapeURL(this.age) + "&zip=" + WWW.EscapeURL(this.zip) + "&favloc=" + WWW.EscapeURL(this.favLoc);
 					string url =  this.baseUrl + specificUrl;
-					Debug.Log(url);
+					Debug.Log(this.baseUrl + "user");
 					this.www = new WWW(url);
 					
 					yield return this.www;
@@ -1150,7 +1152,7 @@ public class StartControls : MonoBehaviour {
 					}
 					
 					// move to next screen
-					if (this.www.isDone && string.Equals(this.confirmEmail, this.email)) {
+					if (this.www.isDone && this.www.error == null && string.Equals(this.confirmEmail, this.email)) {
 						this.showUserDetailsScreen = false;
 						this.showRegistrationSuccess = true;
 					}
@@ -1199,7 +1201,7 @@ public class StartControls : MonoBehaviour {
 			if(string.Equals(this.confirmEmail, this.email) && !string.Equals(this.email,string.Empty)){
 				string specificUrl = "user?brandid=1&email=" + WWW.EscapeURL(this.email) + "&firstname=" + WWW.EscapeURL(this.firstName) + "&lastname=" + WWW.EscapeURL(this.lastName) + "&age=" + WWW.EscapeURL(this.age) + "&zip=" + WWW.EscapeURL(this.zip) + "&favloc=" + WWW.EscapeURL(this.favLoc);
 				string url =  this.baseUrl + specificUrl;
-				Debug.Log(url);
+				Debug.Log(this.baseUrl + "user");
 				this.www2 = new WWW(url);
 				
 				yield return this.www2;

@@ -24,7 +24,7 @@ public class OtherComponentTests
 		string[] screens = output.Split("Texture (20,20,755,30)");
 		Assert.DoesNotContain("TILT TO AVOID WATER", screens[1]);
 		Assert.Contains("Label (0,0,800,500) TILT TO AVOID WATER", screens[2]);
-		Assert.Contains("Texture (325,250,150,100)", screens[2]);
+		Assert.Contains("Texture (325,260,150,100)", screens[2]);
 		Assert.DoesNotContain("TILT TO AVOID WATER", screens[3]);
 		Assert.Contains("TiltInstructionPlane: not found", output);
 	}

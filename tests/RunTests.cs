@@ -45,7 +45,7 @@ public class RunTests
 	[Fact]
 	public void TiltMovesThePlayerSidewaysAndKeepsItNearTheMarker()
 	{
-		string output = Game.Play(Game.Returning, Level, "tilt -0.5 0", "frames 3", "show Player", "frames 30", "show Player", "tilt 0.5 0", "frames 60", "show Player");
+		string output = Game.Play(Game.Returning, Level, "tilt 0.5 0", "frames 3", "show Player", "frames 30", "show Player", "tilt -0.5 0", "frames 60", "show Player");
 		Assert.Contains("Player position (1.50,", output);
 		Assert.Contains("Player position (3.00,", output);
 		Assert.Contains("Player position (-3.00,", output);

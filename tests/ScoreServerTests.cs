@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,9 +13,20 @@ public class ScoreServerTests
 	[Fact]
 	public void SubmitRegistersWithTheServerShowsSuccessAndNextLoadsTheLevelSelect()
 	{
-		string output = Game.Play(null, "click 400 250", "click 400 555", "click 170 555", "type 400 230 cy@example.org", "click 400 320", "click 400 555",
-			"type 400 165 Cy", "type 400 220 Lee", "type 400 275 90210", "type 400 330 cy@example.org", "click 400 555", "frames 1", "screen", "click 400 555");
-		Assert.Contains("email=cy%40example.org&firstname=Cy&lastname=Lee&age=18-24&zip=90210", output);
+		string[] details = { "click 400 250", "click 400 555", "click 170 555", "type 400 230 cy@example.org", "click 400 320", "click 400 555",
+			"type 400 165 Cy", "type 400 220 Lee", "type 400 275 90210", "type 400 330 cy@example.org" };
+		Game.Play(null, details);
+		StartControls start = GameObject.Find("Menu").GetComponent<StartControls>();
+		start.baseUrl = start.baseUrl.Replace("LeaderBoardService", "Missing");
+		GUI.click = new Vector2(400, 555);
+		EngineLoop.Frame();
+		EngineLoop.Frame();
+		Assert.Contains("Button (270,530,300,50) SUBMIT", Game.LastScreen());
+		Assert.Equal(0, PlayerPrefs.GetInt("UserId"));
+
+		string output = Game.Play(null, details.Concat(new[] { "click 400 555", "frames 1", "screen", "click 400 555" }).ToArray());
+		Assert.DoesNotContain("cy%40example.org", output);
+		Assert.DoesNotContain("90210", output);
 		Assert.Contains("Label (0,210,800,70) SUCCESS!", output);
 		Assert.Contains("scene 1", output);
 		Assert.NotEqual(0, PlayerPrefs.GetInt("UserId"));
